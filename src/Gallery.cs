@@ -447,6 +447,9 @@ namespace ImageGallery
 
         protected override void RenderContents(HtmlTextWriter output)
         {
+            // every OnInit of a page runs before any render, so the script names are taken from
+            // this gallery again here
+            JavaScript.Gallery = this;
 
             // Runs at render, after any DataBind, so folder pictures get indices that follow the
             // markup and data-bound pictures.
