@@ -18,10 +18,7 @@ public class SiteFixture : IDisposable
 
     public SiteFixture()
     {
-        string folder = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(folder, "example", "run")))
-            folder = Path.GetDirectoryName(folder);
-        SiteFolder = Path.Combine(folder, "example");
+        SiteFolder = ExampleFolder();
         TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -48,6 +45,15 @@ public class SiteFixture : IDisposable
         options.AddArguments("--headless", "--no-sandbox", "--disable-gpu", "--disable-background-networking",
             "--disable-component-update", "--disable-sync", "--no-first-run");
         Driver = new ChromeDriver(ChromeDriverService.CreateDefaultService("/usr/bin", "chromedriver"), options);
+    }
+
+    // the example site of this checkout
+    public static string ExampleFolder()
+    {
+        string folder = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(folder, "example", "run")))
+            folder = Path.GetDirectoryName(folder);
+        return Path.Combine(folder, "example");
     }
 
     public string Read(string path)

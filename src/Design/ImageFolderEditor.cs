@@ -9,7 +9,8 @@ namespace ImageGallery.Design
 {
     /// <summary>
     /// Picks the ImageFolder of a Gallery with a folder dialog and writes it from the web
-    /// application's root; for example root "C:\site" and folder "C:\site\pics" give "~\pics".
+    /// application's root; for example root "C:\site" and folder "C:\site\pics" give "~\pics",
+    /// the form the Gallery reads.
     /// </summary>
     public class ImageFolderEditor : UITypeEditor
     {
@@ -24,7 +25,8 @@ namespace ImageGallery.Design
             IWebApplication webApplication = provider == null ? null : (IWebApplication)provider.GetService(typeof(IWebApplication));
             if (webApplication == null)
                 return value;
-            string rootPath = Path.GetFullPath(webApplication.RootProjectItem.PhysicalPath).TrimEnd(Path.DirectorySeparatorChar);
+            char separator = Path.DirectorySeparatorChar;
+            string rootPath = Path.GetFullPath(webApplication.RootProjectItem.PhysicalPath).TrimEnd(separator) + separator;
             string folder = Convert.ToString(value).TrimStart('~', '/', '\\');
             using (FolderBrowserDialog dialog = new FolderBrowserDialog())
             {
@@ -32,11 +34,11 @@ namespace ImageGallery.Design
                 dialog.SelectedPath = Path.Combine(rootPath, folder);
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return value;
-                string selectedPath = Path.GetFullPath(dialog.SelectedPath);
+                string selectedPath = Path.GetFullPath(dialog.SelectedPath).TrimEnd(separator) + separator;
                 // a folder outside the root has no "~" path
-                if (!selectedPath.StartsWith(rootPath + Path.DirectorySeparatorChar))
+                if (!selectedPath.StartsWith(rootPath))
                     return value;
-                return "~" + selectedPath.Substring(rootPath.Length);
+                return "~" + separator + selectedPath.Substring(rootPath.Length).TrimEnd(separator);
             }
         }
     }
