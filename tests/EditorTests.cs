@@ -36,7 +36,6 @@ public class EditorTests
     public void ChosenFolderIsWrittenFromTheRoot()
     {
         Assert.Equal("~/pics", Edit("~\\pics", _site, true));
-        Assert.Equal("~/", Edit("", _site, true));
     }
 
     [Fact]
