@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -22,13 +23,16 @@ public class PageTests : IClassFixture<SiteFixture>
         _driver.Navigate().GoToUrl(site.Url);
     }
 
-    // the index of the one picture of a gallery that is shown
+    // the index of the one picture of a gallery that is shown, read in one script so that
+    // AutoNext cannot switch pictures in between
     int Shown(string gallery)
     {
         string prefix = gallery + "_ImageContainer";
-        IWebElement[] shown = _driver.FindElements(By.CssSelector("[id^=" + prefix + "]")).Where(e => e.Displayed).ToArray();
+        object[] shown = ((IEnumerable<object>)((IJavaScriptExecutor)_driver).ExecuteScript(
+            "return Array.prototype.slice.call(document.querySelectorAll('[id^=' + arguments[0] + ']'))"
+            + ".filter(function (e) { return e.offsetWidth > 0; }).map(function (e) { return e.id; });", prefix)).ToArray();
         Assert.Single(shown);
-        return int.Parse(shown[0].GetDomAttribute("id").Substring(prefix.Length));
+        return int.Parse(((string)shown[0]).Substring(prefix.Length));
     }
 
     string ClassOf(string id)
