@@ -898,8 +898,7 @@ namespace ImageGallery
             {
                 try
                 {
-                    IComponent webCon = (IComponent)this;
-                    IWebApplication webApplication = (IWebApplication)webCon.Site.GetService(typeof(IWebApplication));
+                    IWebApplication webApplication = (IWebApplication)Site.GetService(typeof(IWebApplication));
                     IProjectItem projectItem = webApplication.GetProjectItemFromUrl(imageUrl);
                     return projectItem.PhysicalPath;
                 }
