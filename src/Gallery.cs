@@ -725,8 +725,7 @@ namespace ImageGallery
             IListSource listSourceDataSource = this.DataSource as IListSource;
             if (listSourceDataSource != null)
             {
-                IList listDataSource = listSourceDataSource.GetList();
-                return listDataSource;
+                return listSourceDataSource.GetList();
             }
             return null;
         }
