@@ -540,7 +540,7 @@ namespace ImageGallery
             strJS.Append("var " + JavaScript.SelectedItemObjectName + " = null;");
             strJS.Append("var img1;");
             //<container, buttonid, imgsrc, imgalt>
-            string strAddImage = String.Format("img1 = new image(\"{0}\", \"{1}\",\"{2}\",\"{3}\");" + JavaScript.ImageRotatorObjectName + ".addImage(img1);", "{0}", "{1}", "{2}", "{3}");
+            string strAddImage = "img1 = new image(\"{0}\", \"{1}\",\"{2}\",\"{3}\");" + JavaScript.ImageRotatorObjectName + ".addImage(img1);";
             foreach (Image o in Images)
             {
                 // These ids must match the ones rendered later by AddImageControl and
