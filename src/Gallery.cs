@@ -550,7 +550,7 @@ namespace ImageGallery
                 o.NavigationBarItemID = this.ClientID + "_button" + o.Index.ToString();
                 // Value and Name go to the client script, not ImageUrl. Both are escaped because
                 // they sit inside double-quoted script strings.
-                strJS.Append(string.Format(strAddImage, o.ContainerID, o.NavigationBarItemID, EncodeJsString(Convert.ToString(o.Value)), EncodeJsString(Convert.ToString(o.Name))));
+                strJS.Append(string.Format(strAddImage, o.ContainerID, o.NavigationBarItemID, EncodeJsString(o.Value), EncodeJsString(o.Name)));
                 if (o.Selected)
                 {
                     selImage = o;
@@ -856,7 +856,7 @@ namespace ImageGallery
                 TitleStyle.AddAttributesToRender(output);
             output.RenderBeginTag(HtmlTextWriterTag.Div);
             // Encoded as HTML; a null title becomes empty.
-            output.Write(HttpUtility.HtmlEncode(Convert.ToString(selectedImage.Title)));
+            output.Write(HttpUtility.HtmlEncode(selectedImage.Title));
             output.RenderEndTag();
         }
 
@@ -868,7 +868,7 @@ namespace ImageGallery
             if (!DescriptionStyle.IsEmpty)
                 DescriptionStyle.AddAttributesToRender(output);
             output.RenderBeginTag(HtmlTextWriterTag.Div);
-            output.Write(HttpUtility.HtmlEncode(Convert.ToString(selectedImage.Description)));
+            output.Write(HttpUtility.HtmlEncode(selectedImage.Description));
             output.RenderEndTag();
         }
 
